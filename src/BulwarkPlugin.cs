@@ -44,7 +44,7 @@ namespace GrizzlyBulwark
         {
             // Null-conditional because Awake may have thrown before the Harmony instance was
             // created.
-            harmony?.UnpatchSelf();
+            harmony?.UnpatchAll(Guid);
         }
     }
 }
