@@ -17,17 +17,9 @@ namespace UnityEngine
         /// <summary>Calls a message method such as Awake by name, public or not, as the engine does.</summary>
         internal static void SendMessage(Object obj, string message)
         {
-            for (System.Type type = obj.GetType(); type != null; type = type.BaseType)
-            {
-                MethodInfo method = type.GetMethod(message,
-                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
-                    null, System.Type.EmptyTypes, null);
-                if (method != null)
-                {
-                    method.Invoke(obj, null);
-                    return;
-                }
-            }
+            MethodInfo method = obj.GetType().GetMethod(message,
+                BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+            method?.Invoke(obj, null);
         }
     }
 
