@@ -55,7 +55,7 @@ namespace GrizzlyBulwark.Example
             Console.WriteLine($"Unloaded: {new Harmony(BulwarkPlugin.Guid).GetPatchedMethods().Count()} game methods patched.");
         }
 
-        /// <summary>A player standing on the line between the remote player and the creature.</summary>
+        /// <summary>A player at x on the line to the creature, whose view this peer owns or not.</summary>
         private static Player Spawn(string name, float x, bool owned)
         {
             GameObject gameObject = new GameObject(name);
