@@ -12,11 +12,11 @@ namespace GrizzlyBulwark.Features.Resistance
     internal static class PhysicalResistance
     {
         /// <summary>
-        /// Priority 800 is Harmony's First, so this prefix runs ahead of default-priority prefixes
-        /// and they see the reduced damage.
+        /// Priority.First makes this prefix run ahead of default-priority prefixes, so they see the
+        /// reduced damage.
         /// </summary>
         [HarmonyPrefix]
-        [HarmonyPriority(800)]
+        [HarmonyPriority(Priority.First)]
         private static void Prefix(Character __instance, HitData hit)
         {
             try
