@@ -95,7 +95,7 @@ namespace GrizzlyBulwark.Core
         }
 
         /// <summary>Heavy sets in heaviness order, lightest first.</summary>
-        public static System.Collections.Generic.IReadOnlyList<TankSet> All => Sets;
+        public static IReadOnlyList<TankSet> All => Sets;
 
         /// <summary>Index of the heaviest set, which anchors the scaling of stagger resistance.</summary>
         public static int TopTier => Sets.Length - 1;
