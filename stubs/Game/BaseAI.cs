@@ -20,9 +20,13 @@ public class BaseAI : MonoBehaviour
         float closestDistance = float.MaxValue;
         foreach (Player player in Player.GetAllPlayers())
         {
+            if (player.IsDead() || player.m_aiSkipTarget || !IsEnemy(m_character, player) || !CanSenseTarget(player))
+            {
+                continue;
+            }
+
             float distance = Vector3.Distance(player.transform.position, transform.position);
-            if (!player.IsDead() && !player.m_aiSkipTarget && IsEnemy(m_character, player) && CanSenseTarget(player)
-                && distance < closestDistance)
+            if (distance < closestDistance)
             {
                 closest = player;
                 closestDistance = distance;
